@@ -1,5 +1,5 @@
-// The start: does Unity's part in loading the game's scene (objects, serialized fields, Awake, Start),
-// then plays each command from standard input, a frame (Update) after it, and prints the screen.
+// The start: does Unity's part in loading the game's scene (objects, fields, Awake, Start), then
+// plays each command from standard input, a frame (Update) after it, and prints the screen.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -23,13 +23,6 @@ public class GameScene
     private readonly Text[] texts = new Text[5];
     private readonly Text[] hudTexts = new Text[6];
     private readonly Image image;
-
-    private class Data
-    {
-        public List<Dialogue> listEvents { get; set; }
-        public List<Dialogue> listEnding { get; set; }
-        public Dialogue dialogue { get; set; }
-    }
 
     public GameScene()
     {
@@ -83,11 +76,11 @@ public class GameScene
         managerEvent.dialogManager = dialogueManager;
         managerEvent.inventoryManager = inventoryManager;
 
-        string json = File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "Dialogues.json"));
-        Data data = JsonSerializer.Deserialize<Data>(json, new JsonSerializerOptions { IncludeFields = true });
-        dialogueManager.listEvents = data.listEvents;
-        dialogueManager.listEnding = data.listEnding;
-        dialogueTrigger.dialogue = data.dialogue;
+        JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
+        JsonElement data = JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "Dialogues.json"))).RootElement;
+        dialogueManager.listEvents = data.GetProperty("listEvents").Deserialize<List<Dialogue>>(options);
+        dialogueManager.listEnding = data.GetProperty("listEnding").Deserialize<List<Dialogue>>(options);
+        dialogueTrigger.dialogue = data.GetProperty("dialogue").Deserialize<Dialogue>(options);
         dialogueManager.UpdateInventory = new UnityEvent();
         dialogueManager.UpdateInventory.AddListener(inventoryManager.UpdateText);
 
@@ -114,30 +107,13 @@ public class GameScene
     // A click reaches a button only while it is shown.
     private static Action Click(Button button, Action onClick)
     {
-        return () =>
-        {
-            if (button.gameObject.activeSelf)
-            {
-                onClick();
-            }
-            else
-            {
-                Console.WriteLine(button.gameObject.name + " is not shown.");
-            }
-        };
+        return () => (button.gameObject.activeSelf ? onClick : () => Console.WriteLine(button.gameObject.name + " is not shown."))();
     }
 
     // Plays one command, then a frame.
     public void Command(string command)
     {
-        if (commands.TryGetValue(command, out Action action))
-        {
-            action();
-        }
-        else
-        {
-            Console.WriteLine("Unknown command: " + command);
-        }
+        commands.GetValueOrDefault(command, () => Console.WriteLine("Unknown command: " + command))();
         objects.ForEach(o => o.SendMessage("Update"));
     }
 

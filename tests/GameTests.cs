@@ -6,7 +6,6 @@ using Xunit;
 // One scene at a time: the stand-in's scene is shared.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Plays the game's own Dialogues.json.
 public class GameTests
 {
     private readonly GameScene scene;
@@ -125,5 +124,17 @@ public class GameTests
         Time.deltaTime = 1;
         Assert.Contains("Fade: 0 0", Play("enter", "next"));
         Assert.Contains("Fade: 1 1", Play("exit", "next"));
+    }
+
+    [Fact]
+    public void DrawnEventPlaysOnceAfterThreeSeconds()
+    {
+        GameManager gameManager = Object.FindObjectOfType<GameManager>();
+        typeof(GameManager).GetField("eventIndex", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(gameManager, 0);
+        Time.deltaTime = 1.5f;
+        Assert.Contains("Dialogue: Which road?", Play("next"));
+        Assert.Contains("Dialogue: A man waves by the road.", Play("next"));
+        // The hitchhiker's first choice leads to the gas station, and no frame plays him again.
+        Assert.Contains("Dialogue: The tank is low.", Play("next", "1", "next"));
     }
 }

@@ -28,5 +28,10 @@ public class GameManager : MonoBehaviour
 
     private void PlayEvent(int eventIndex)
     {
+        if (isRunning && stateTimer <= 0)
+        {
+            isRunning = false;
+            FindObjectOfType<Manager_System_Event>().NextEvent(eventIndex);
+        }
     }
 }
