@@ -54,7 +54,6 @@ public class GameScene
             GameObject button = Create(i == 0 ? "Continue" : "Choice" + i);
             buttons[i] = button.AddComponent<Button>();
             texts[i] = button.AddComponent<Text>();
-            texts[i].text = "Continue";
             if (i > 0)
             {
                 button.SetActive(false);
@@ -64,6 +63,7 @@ public class GameScene
                 commands["c" + i] = (Action)Delegate.CreateDelegate(typeof(Action), choiceManager, "TriggerChoice" + i);
             }
         }
+        texts[0].text = "Continue";
         GameObject picture = Create("Image");
         image = picture.AddComponent<Image>();
         Fill(dialogueManager, "image", image);
