@@ -133,7 +133,7 @@ public class GameTests
         typeof(GameManager).GetField("eventIndex", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(gameManager, 0);
         Time.deltaTime = 1.5f;
         Assert.Contains("Dialogue: Which road?", Play("next"));
-        Assert.Contains("Dialogue: A man waves by the road.", Play("next"));
+        Assert.Contains("Dialogue: A man waves by the road.\n[next] Continue\nHUD", Play("next"));
         // The hitchhiker's first choice leads to the gas station, and no frame plays him again.
         Assert.Contains("Dialogue: The tank is low.", Play("next", "1", "next"));
     }

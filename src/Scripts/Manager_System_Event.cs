@@ -16,6 +16,7 @@ public class Manager_System_Event : MonoBehaviour
     public void NextEvent(int nextlist)
     {
         Nolist = nextlist;
+        dialogManager.ClearChoices();
         dialogManager.StartDialogue(dialogManager.listEvents[Nolist]);
 
     }
