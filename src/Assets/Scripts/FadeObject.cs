@@ -24,10 +24,10 @@ public class FadeObject : MonoBehaviour
     void Update()
     {
         Material material = GetComponent<Renderer>().materials[0];
-        Material materil2 = GetComponent<Renderer>().materials[2];
+        Material material2 = GetComponent<Renderer>().materials[2];
 
         Color color = material.color;
-        Color color2 = materil2.color;
+        Color color2 = material2.color;
 
         
         alphaTemp = color.a;
@@ -46,7 +46,7 @@ public class FadeObject : MonoBehaviour
 
 
         material.color = new Color(color.r, color.g, color.b, color.a - (fadePerSecond * Time.deltaTime * alphamodifier));
-        materil2.color = new Color(color2.r, color2.g, color2.b, color.a - (fadePerSecond * Time.deltaTime * alphamodifier));
+        material2.color = new Color(color2.r, color2.g, color2.b, color.a - (fadePerSecond * Time.deltaTime * alphamodifier));
 
 
 
