@@ -32,7 +32,7 @@ public class DialogueManager : MonoBehaviour
 
     public UnityEvent UpdateInventory;
 
-    private Dialogue dialogueTemp;
+    private Dialogue currentDialogue;
 
     private void Awake()
     {
@@ -43,7 +43,7 @@ public class DialogueManager : MonoBehaviour
     public void StartDialogue(Dialogue dialogue)
     {
 
-        dialogueTemp = dialogue;
+        currentDialogue = dialogue;
 
         animatorI.SetBool("isOpen", false);
         if (dialogue.imageName != "")
@@ -101,18 +101,18 @@ public class DialogueManager : MonoBehaviour
         if (choices.Count >= 2)
         {
             choice1Button.gameObject.SetActive(true);
-            choice1Text.text = dialogueTemp.choice1.sentence;
+            choice1Text.text = currentDialogue.choice1.sentence;
             choice2Button.gameObject.SetActive(true);
-            choice2Text.text = dialogueTemp.choice2.sentence;
+            choice2Text.text = currentDialogue.choice2.sentence;
 
             if (choices.Count >= 3)
             {
                 choice3Button.gameObject.SetActive(true);
-                choice3Text.text = dialogueTemp.choice3.sentence;
+                choice3Text.text = currentDialogue.choice3.sentence;
                 if(choices.Count == 4)
                 {
                     choice4Button.gameObject.SetActive(true);
-                    choice4Text.text = dialogueTemp.choice4.sentence;
+                    choice4Text.text = currentDialogue.choice4.sentence;
                 }
             }
 
@@ -137,7 +137,7 @@ public class DialogueManager : MonoBehaviour
 
         Debug.Log("we done");
 
-        managerevent.NextEvent(dialogueTemp.nextevent);
+        managerevent.NextEvent(currentDialogue.nextevent);
     }
 
 }

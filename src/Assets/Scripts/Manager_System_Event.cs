@@ -5,7 +5,7 @@ public class Manager_System_Event : MonoBehaviour
     public DialogueManager dialogManager;
     public InventoryManager inventoryManager;
     public int Nolist;
-    private int tempno;
+    private int previousNo;
 
     void Start()
     {
@@ -24,38 +24,38 @@ public class Manager_System_Event : MonoBehaviour
     public void ButtonTriger1()
     {
         Debug.Log(dialogManager.listEvents[Nolist].choice1.NextList);
-        tempno = Nolist;
-        Nolist = dialogManager.listEvents[tempno].choice1.NextList;
+        previousNo = Nolist;
+        Nolist = dialogManager.listEvents[previousNo].choice1.NextList;
         dialogManager.ClearChoices();
-        inventoryManager.UpdateInventory(dialogManager.listEvents[tempno].choice1);
+        inventoryManager.UpdateInventory(dialogManager.listEvents[previousNo].choice1);
         CheckInventory();
     }
     public void ButtonTriger2()
     {
         Debug.Log(dialogManager.listEvents[Nolist].choice2.NextList);
-        tempno = Nolist;
-        Nolist = dialogManager.listEvents[tempno].choice2.NextList;
+        previousNo = Nolist;
+        Nolist = dialogManager.listEvents[previousNo].choice2.NextList;
 
         dialogManager.ClearChoices();
-        inventoryManager.UpdateInventory(dialogManager.listEvents[tempno].choice2);
+        inventoryManager.UpdateInventory(dialogManager.listEvents[previousNo].choice2);
         CheckInventory();
     }
     public void ButtonTriger3()
     {
         Debug.Log(dialogManager.listEvents[Nolist].choice3.NextList);
-        tempno = Nolist;
-        Nolist = dialogManager.listEvents[tempno].choice3.NextList;
+        previousNo = Nolist;
+        Nolist = dialogManager.listEvents[previousNo].choice3.NextList;
         dialogManager.ClearChoices();
-        inventoryManager.UpdateInventory(dialogManager.listEvents[tempno].choice3);
+        inventoryManager.UpdateInventory(dialogManager.listEvents[previousNo].choice3);
         CheckInventory();
     }
     public void ButtonTriger4()
     {
         Debug.Log(dialogManager.listEvents[Nolist].choice4.NextList);
-        tempno = Nolist;
-        Nolist = dialogManager.listEvents[tempno].choice4.NextList;
+        previousNo = Nolist;
+        Nolist = dialogManager.listEvents[previousNo].choice4.NextList;
         dialogManager.ClearChoices();
-        inventoryManager.UpdateInventory(dialogManager.listEvents[tempno].choice4);
+        inventoryManager.UpdateInventory(dialogManager.listEvents[previousNo].choice4);
         CheckInventory();
     }
 
